@@ -1,0 +1,6 @@
+namespace EventBus.Interfaces.Bus
+{
+    public interface IConnectionBus
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace EventBus.Interfaces.Events
+{
+    public interface IEventBase
+    {
+    }
+}
