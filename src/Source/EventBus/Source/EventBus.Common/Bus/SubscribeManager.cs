@@ -17,7 +17,7 @@ namespace EventBus.Common.Bus
 
         public IEnumerable<Type> GetEventHandlersTypeForEvent(string eventName)
         {
-            foreach (var item in eventHandlers.Keys.Where(t => t.Name == eventName).AsEnumerable())
+            foreach (var item in eventHandlers.Keys.Where(t => t.Name == eventName))
             {                
                 foreach (var handler in eventHandlers[item])
                 {
@@ -33,7 +33,7 @@ namespace EventBus.Common.Bus
 
         public Type GetEventType(string eventName)
         {
-            var events = eventHandlers.Keys.Where(t => t.Name == eventName).AsEnumerable();
+            var events = eventHandlers.Keys.Where(t => t.Name == eventName);
 
             if (events.Count() > 1)
                 throw new InvalidOperationException("Existem mais de um evento para o mesmo nome");
